@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class animatorController : MonoBehaviour
+{    
+    public void GoNextScene()
+    {
+        SceneManager.LoadScene("TransitionScene");
+    }
+}
