@@ -5,12 +5,6 @@ using UnityEngine.EventSystems;
 
 public class DragItem : MonoBehaviour , IDragHandler,IEndDragHandler,IBeginDragHandler ,IPointerClickHandler
 {
-    public enum ItemType
-    {
-        WallItem,
-        FloorItem,
-        CharItem
-    };
     public ItemType type = ItemType.FloorItem;
     public bool canStandOnObj = true;
 
@@ -242,7 +236,7 @@ public class DragItem : MonoBehaviour , IDragHandler,IEndDragHandler,IBeginDragH
 
     public void OnBeginDrag(PointerEventData eventData)
     {
-        if (!Camera.main.GetComponent<GameplaySceneController>().floatingObjects.Contains(gameObject) && item.type!=Item.BigType.WallPaper)
+        if (!Camera.main.GetComponent<GameplaySceneController>().floatingObjects.Contains(gameObject) && item.type!=ItemType.Wall)
         {
             Camera.main.GetComponent<GameplaySceneController>().AddObjectFromfloatingList(gameObject);
         }

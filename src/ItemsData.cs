@@ -23,6 +23,24 @@ public class Item
 
 }
 
+public enum ItemType
+{
+    WallItem,
+    FloorItem,
+    CharItem,
+    CeilingItem,
+    Wall,
+    Floor
+}
+
+public enum CategoryName
+{
+    Floor,
+    Wall,
+    WallDecorations,
+    INTERIOR
+}
+
 [System.Serializable]
 public class Category
 {

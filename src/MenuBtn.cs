@@ -91,7 +91,7 @@ public class MenuBtn : MonoBehaviour
             // For a 200 by 100 size this gives a centred 66.7 by 90 box, a third of the width.
             g2.GetComponent<BoxCollider2D>().size = new Vector2(size.x/6*2,size.y - size.y / 10);
         }
-        else if(item.category == ItemCategory.INTERIOR )
+        else if(item.category == CategoryName.INTERIOR )
         {
             g2.GetComponent<BoxCollider2D>().size = new Vector2(size.x, size.y - size.y / 5);
         }
@@ -257,7 +257,7 @@ public class MenuBtn : MonoBehaviour
                     g4.GetComponent<BoxCollider2D>().size = new Vector2(siz.x / 6 * 5, siz.y - siz.y / 5 - 15);
                     g4.GetComponent<BoxCollider2D>().offset = new Vector2(0, siz.y / 10);
                 }
-                else if(item.category == ItemCategory.INTERIOR || item.image.rect.size.x <= item.image.rect.size.y)
+                else if(item.category == CategoryName.INTERIOR || item.image.rect.size.x <= item.image.rect.size.y)
                 {
                     Debug.Log("1");
                     g4.GetComponent<BoxCollider2D>().size = new Vector2(siz.x, siz.y - siz.y / 5);

@@ -20,7 +20,7 @@ public class TransitionSceneController : MonoBehaviour
     {
         if (GlobalVariables.lastLoadedScene == "Gameplay")
         {
-            AdsManager.Instance.ShowInterstitial();
+            Constant.instance.openInsert(0);
             yield return new WaitForSeconds(1);
             SceneManager.LoadScene("ChooseRoom");
         }
