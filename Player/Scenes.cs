@@ -1,6 +1,7 @@
 // The host example's scenes: each builds the objects of one Unity scene with the game's scripts on
 // them, their fields set and their buttons wired as the scene would. Art is blank: a sprite is a
 // name and a pixel size. Positions are world units, (0, 0) at the screen's centre.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -26,6 +27,8 @@ public static class Scenes
             loader.time = 2;
         };
         Engine.scenes["MainScene"] = MainScene;
+        Engine.scenes["ChooseRoom"] = ChooseRoom;
+        Engine.scenes["TransitionScene"] = () => new GameObject("TransitionSceneController").AddComponent<TransitionSceneController>();
     }
 
     static void MainScene()
@@ -53,6 +56,44 @@ public static class Scenes
         main.settings.SetActive(false);
         main.Tutorial = Panel("Tutorial", canvas.transform);
         Btn("Close", main.Tutorial.transform, 300, 200, () => main.Tutorial.GetComponent<Menu>().DisableObject("Tutorial"));
+
+        var click = canvas.AddComponent<MyButtonClick>();
+        var channelButtons = new (string, UnityAction)[] { ("moregame", click.onMoreGameClick), ("close", click.onExitGameClick), ("yinsi", click.onYSClick), ("gonggao", null), ("kefu", null) };
+        for (int i = 0; i < channelButtons.Length; i++)
+            Btn(channelButtons[i].Item1, canvas.transform, -300 + 150 * i, 300, channelButtons[i].Item2).gameObject.AddComponent<MyShow>().curqudao = channelButtons[i].Item1;
+        Obj("Text", GameObject.Find("kefu").transform).AddComponent<Text>();
+        new GameObject("FullVideo").AddComponent<MyFullVideo>();
+    }
+
+    static void ChooseRoom()
+    {
+        var canvas = new GameObject("Canvas");
+        var rooms = canvas.AddComponent<ChooseRoomController>();
+        var reward = canvas.AddComponent<MyReward>();
+        rooms.defRoomSprite = Blank("room", 250, 180);
+        rooms.roomBtns = new List<GameObject>();
+        for (int i = 1; i <= 4; i++)
+        {
+            var room = Img("room" + i, canvas.transform, -750 + 300 * i, 0, rooms.defRoomSprite).gameObject;
+            room.AddComponent<Button>().onClick.AddListener(() => rooms.LoadRoom(room));
+            Img("placeholder", room.transform, 0, 0);
+            rooms.roomBtns.Add(room);
+        }
+        reward.lock1 = Img("lock1", rooms.roomBtns[1].transform, 0, 0).gameObject;
+        reward.lock2 = Img("lock2", rooms.roomBtns[2].transform, 0, 0).gameObject;
+        reward.lock3 = Img("lock3", rooms.roomBtns[3].transform, 0, 0).gameObject;
+        reward.lockall = Btn("libao", canvas.transform, 500, 300, reward.lockAllBuy).gameObject;
+        reward.lockall.AddComponent<MyShow>().curqudao = "libao";
+        rooms.bckBtn = Btn("Back", canvas.transform, -560, 300, rooms.GoBackToMenu).gameObject;
+        new GameObject("Insert").AddComponent<MyInsert>();
+        Transition();
+    }
+
+    // The transition screen: its TransitionShow clip ends by calling animatorController.GoNextScene.
+    static void Transition()
+    {
+        var holder = Obj("AnimationHolder", new GameObject("TransitionScreenHolder").transform);
+        holder.AddComponent<Animator>().events["TransitionShow"] = holder.AddComponent<animatorController>().GoNextScene;
     }
 
     public static Sprite Blank(string name, int width, int height)

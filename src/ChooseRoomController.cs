@@ -12,6 +12,7 @@ public class ChooseRoomController : MonoBehaviour
     public GameObject bckBtn;
     void Start()
     {
+        GlobalVariables.lastLoadedScene = "ChooseRoom";
         int firstTimePlaying = PlayerPrefs.GetInt("FirstTimePlaying");
 
         if(firstTimePlaying==0)

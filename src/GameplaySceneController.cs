@@ -57,6 +57,7 @@ public class GameplaySceneController : MonoBehaviour
 
     private void Start()
     {
+        GlobalVariables.lastLoadedScene = "Gameplay";
         Input.multiTouchEnabled = false;
         Debug.Log(GlobalVariables.loadedRoom);
         Debug.Log(Walls.GetComponent<Image>().sprite.name);

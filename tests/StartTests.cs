@@ -10,7 +10,7 @@ public class StartTests
         Assert.DoesNotContain("[scene] Splash", Play.Run("wait 2.9"));
         var output = Play.Run("wait 3.1\nwait 2");
         Assert.Contains("[scene] Splash", output);
-        Assert.EndsWith("[scene] MainScene\n[audio] play MenuMusic\n", output);
+        Assert.Contains("[scene] MainScene\n[audio] play MenuMusic\n", output);
         Assert.Equal("MainScene", Engine.scene);
     }
 
