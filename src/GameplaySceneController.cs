@@ -413,7 +413,7 @@ public class GameplaySceneController : MonoBehaviour
             {
                 foreach (Item i in cat.items)
                 {
-                    if (i.name == PlayerPrefs.GetString(GlobalVariables.loadedRoom + "Wall"))
+                    if (i.image.name == PlayerPrefs.GetString(GlobalVariables.loadedRoom + "Wall"))
                     {
                         ChangeWall(i.image);
                     }
@@ -442,18 +442,18 @@ public class GameplaySceneController : MonoBehaviour
     {
         moveObjsStarted = true;
 
-        for (int i = 0; i < floatingObjects.Count; i++)
+        for (int i = floatingObjects.Count - 1; i >= 0; i--)
         {
             Debug.Log("A");
             if (floatingObjects[i] != null)
             {
-                floatingObjects[i].gameObject.GetComponent<DragItem>().dragFinished();
-                floatingObjects[i].gameObject.GetComponent<DragItem>().endDragMethod();
+                DragItem floating = floatingObjects[i].gameObject.GetComponent<DragItem>();
+                floating.dragFinished();
+                floating.endDragMethod();
             }
             else
             {
                 floatingObjects.Remove(floatingObjects[i]);
-                i--;
             }
         }
         Debug.Log("DUZINA " + floatingObjects.Count);
