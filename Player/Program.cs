@@ -81,7 +81,7 @@ public static class Host
         var p = g.transform.position;
         var line = $"{new string(' ', depth * 2)}{g.name} ({Math.Round(p.x)}, {Math.Round(p.y)})";
         var image = g.GetComponent<Image>();
-        if (image != null && image.enabled && image.sprite != null)
+        if (image != null && image.enabled && !string.IsNullOrEmpty(image.sprite?.name))
             line += " " + image.sprite.name;
         if (g.GetComponent<Button>()?.interactable == false)
             line += " off";

@@ -1,7 +1,11 @@
 // The host example's scenes: each builds the objects of one Unity scene with the game's scripts on
 // them, their fields set and their buttons wired as the scene would. Art is blank: a sprite is a
 // name and a pixel size. Positions are world units, (0, 0) at the screen's centre.
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -28,6 +32,7 @@ public static class Scenes
         };
         Engine.scenes["MainScene"] = MainScene;
         Engine.scenes["ChooseRoom"] = ChooseRoom;
+        Engine.scenes["Gameplay"] = Gameplay;
         Engine.scenes["TransitionScene"] = () => new GameObject("TransitionSceneController").AddComponent<TransitionSceneController>();
     }
 
@@ -87,6 +92,92 @@ public static class Scenes
         rooms.bckBtn = Btn("Back", canvas.transform, -560, 300, rooms.GoBackToMenu).gameObject;
         new GameObject("Insert").AddComponent<MyInsert>();
         Transition();
+    }
+
+    static void Gameplay()
+    {
+        var canvas = new GameObject("Canvas");
+        var menus = canvas.AddComponent<MenuManager>();
+        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        var game = camera.AddComponent<GameplaySceneController>();
+        game.itemsData = Catalogue();
+        game.Walls = Img("Walls", canvas.transform, 0, 0, Blank("wall_default", 1280, 720)).gameObject;
+        game.Floor = Img("Floor", canvas.transform, 0, -260, Blank("floor_default", 1280, 200)).gameObject;
+        game.Floor.tag = "Floor";
+        game.Floor.AddComponent<BoxCollider2D>().size = new Vector2(1280, 200);
+        var points = Obj("Points", canvas.transform).transform;
+        game.topy = Obj("topy", points, 0, 100).transform;
+        game.downy = Obj("downy", points, 0, -360).transform;
+        game.walltopy = Obj("walltopy", points, 0, 340).transform;
+        game.walldowny = Obj("walldowny", points, 0, -160).transform;
+        game.floorLeftx = Obj("floorLeftx", points, -600, 0).transform;
+        game.floorRightx = Obj("floorRightx", points, 600, 0).transform;
+        game.ceilingPoint = Obj("ceilingPoint", points, 0, 360).transform;
+        game.sideLeft = Obj("sideLeft", points, -640, 0).transform;
+        game.sideRight = Obj("sideRight", points, 640, 0).transform;
+        game.WallItems = Obj("WallItems", canvas.transform, 0, 100);
+        game.FloorItems = Obj("FloorItems", canvas.transform);
+        game.floatingObjects = new List<GameObject>();
+        game.scrolls = new List<GameObject>();
+
+        game.Scrolls = Obj("Scrolls", canvas.transform, 0, 200).transform;
+        var video = game.Scrolls.gameObject.AddComponent<MyVideo>();
+        video.lockimgs = new List<GameObject>();
+        var tabs = 0;
+        foreach (var category in game.itemsData.items_categories)
+        {
+            var panel = Panel(category.name, game.Scrolls).GetComponent<Menu>();
+            Btn(category.name + "Tab", game.Scrolls, -450 + 150 * tabs++, 150, () => menus.ShowMenu(panel));
+            for (int i = 0; i < category.items.Count; i++)
+            {
+                var button = Btn(category.items[i].name, panel.transform, -500 + 120 * i, 0, null);
+                var menuBtn = button.gameObject.AddComponent<MenuBtn>();
+                menuBtn.item = category.items[i];
+                button.onClick.AddListener(menuBtn.ClickAction);
+                var index = video.lockimgs.Count;
+                if (menuBtn.item.name == "Clock" || menuBtn.item.name == "Sofa")
+                    video.lockimgs.Add(Btn("lock", button.transform, 0, 0, () => video.lockVideoBtn(index)).gameObject);
+            }
+        }
+
+        game.deleteBtn = Img("Delete", canvas.transform, 560, -320, Blank("bin", 80, 80)).transform;
+        game.deleteBtn.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(80, 80);
+        game.deleteBtn.gameObject.AddComponent<Delete>();
+        game.bckBtn = Btn("Back", canvas.transform, -560, 300, game.backTOCHOOSEROOM).gameObject;
+        game.ObjectTooManyObjsOnFloor = Obj("ObjectTooManyObjsOnFloor", canvas.transform);
+        game.ObjectTooManyObjsOnWall = Obj("ObjectTooManyObjsOnWall", canvas.transform);
+        game.AllFloorObjsMustBeOnFloor = Obj("AllFloorObjsMustBeOnFloor", canvas.transform);
+        game.ObjectTooManyObjsOnFloor.AddComponent<Animator>();
+        game.ObjectTooManyObjsOnWall.AddComponent<Animator>();
+        game.AllFloorObjsMustBeOnFloor.AddComponent<Animator>();
+        Transition();
+    }
+
+    // The ItemData asset: src/ItemData.json, each sprite a name and a pixel size, every item's prefab
+    // the one object prefab.
+    static ItemsData Catalogue()
+    {
+        var prefab = new GameObject("Item");
+        prefab.AddComponent<Image>();
+        prefab.AddComponent<BoxCollider2D>();
+        prefab.AddComponent<DragItem>().item = new Item();
+        Engine.Prefab(prefab);
+        var options = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter(), new SpriteConverter() } };
+        var data = JsonSerializer.Deserialize<ItemsData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ItemData.json")), options);
+        data.items_categories.ForEach(c => c.items.ForEach(i => i.prefab = prefab));
+        return data;
+    }
+
+    class SpriteConverter : JsonConverter<Sprite>
+    {
+        public override Sprite Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options)
+        {
+            var words = reader.GetString().Split(' ', 'x');
+            return Blank(words[0], int.Parse(words[1]), int.Parse(words[2]));
+        }
+
+        public override void Write(Utf8JsonWriter writer, Sprite sprite, JsonSerializerOptions options) => throw new NotSupportedException();
     }
 
     // The transition screen: its TransitionShow clip ends by calling animatorController.GoNextScene.

@@ -16,14 +16,24 @@ static class Play
     public static string Run(string commands, string channel = "HUAWEI", string data = null)
     {
         UseData(data ?? NewData());
+        return Capture(() => Host.Start(channel)) + Do(commands);
+    }
+
+    // Goes on with the game that runs.
+    public static string Do(string commands) => Capture(() =>
+    {
+        foreach (var line in commands.Split('\n'))
+            Host.Do(line);
+    });
+
+    static string Capture(Action run)
+    {
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);
         try
         {
-            Host.Start(channel);
-            foreach (var line in commands.Split('\n'))
-                Host.Do(line);
+            run();
         }
         finally
         {
