@@ -20,7 +20,6 @@ namespace UnityEngine
         public override string ToString() => $"{name} ({GetType().FullName})";
 
         static bool Alive(Object o) => !(o is null) && !o.destroyed;
-        public static implicit operator bool(Object o) => Alive(o);
         public static bool operator ==(Object a, Object b) => Alive(a) || Alive(b) ? ReferenceEquals(a, b) : true;
         public static bool operator !=(Object a, Object b) => !(a == b);
 
