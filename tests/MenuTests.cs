@@ -13,21 +13,21 @@ public class MenuTests
     public void ChannelButtonsShowByChannel()
     {
         Play.Run(ToRooms);
-        Assert.NotNull(Play.Find("Canvas/libao"));
+        Assert.NotNull(GameObject.Find("Canvas/libao"));
         Play.Run("wait 6");
         foreach (var button in new[] { "moregame", "close", "yinsi", "gonggao", "kefu" })
-            Assert.Null(Play.Find(button));
+            Assert.Null(GameObject.Find(button));
 
         Play.Run("wait 6", "OPPO");
         foreach (var button in new[] { "moregame", "close", "yinsi", "gonggao" })
-            Assert.NotNull(Play.Find(button));
-        Assert.Null(Play.Find("kefu"));
+            Assert.NotNull(GameObject.Find(button));
+        Assert.Null(GameObject.Find("kefu"));
 
         Play.Run("wait 6", "VIVO");
-        Assert.Null(Play.Find("moregame"));
-        Assert.Equal("客服QQ：10000002", Play.Find("kefu/Text").GetComponent<Text>().text);
+        Assert.Null(GameObject.Find("moregame"));
+        Assert.Equal("客服QQ：10000002", GameObject.Find("kefu/Text").GetComponent<Text>().text);
         Play.Run("wait 6", "OPPO_YINGYONG");
-        Assert.Equal("客服QQ：10000001", Play.Find("kefu/Text").GetComponent<Text>().text);
+        Assert.Equal("客服QQ：10000001", GameObject.Find("kefu/Text").GetComponent<Text>().text);
     }
 
     [Fact]
@@ -59,9 +59,9 @@ public class MenuTests
         PlayerPrefs.SetInt("FirstTimePlaying", 1);
         File.WriteAllBytes(Path.Combine(data, "room1.png"), PngBuilder.Create(320, 180, true).Save());
         output = Play.Run(ToRooms + "\nclick room2\nclick room1\nwait 0.1", data: data);
-        Assert.Null(Play.Find("room1/placeholder"));
-        Assert.Equal(320, Play.Find("room1").GetComponent<Image>().sprite.rect.width);
-        Assert.NotNull(Play.Find("room2/placeholder"));
+        Assert.Null(GameObject.Find("room1/placeholder"));
+        Assert.Equal(320, GameObject.Find("room1").GetComponent<Image>().sprite.rect.width);
+        Assert.NotNull(GameObject.Find("room2/placeholder"));
         Assert.EndsWith("[audio] stop MenuMusic\n[anim] AnimationHolder TransitionShow\n", output);
 
         Assert.EndsWith("[scene] MainScene\n", Play.Run(ToRooms + "\nclick Canvas/Back"));
@@ -73,8 +73,8 @@ public class MenuTests
     {
         var output = Play.Run(ToRooms + "\nclick libao\nclick room2");
         Assert.EndsWith("[pay] product 0: unpaid\n", output);
-        Assert.NotNull(Play.Find("room2/lock1"));
-        Assert.NotNull(Play.Find("Canvas/libao"));
+        Assert.NotNull(GameObject.Find("room2/lock1"));
+        Assert.NotNull(GameObject.Find("Canvas/libao"));
 
         Sdk.paid = true;
         try
@@ -85,12 +85,12 @@ public class MenuTests
         {
             Sdk.paid = false;
         }
-        Assert.Null(Play.Find("room2/lock1"));
-        Assert.Null(Play.Find("Canvas/libao"));
+        Assert.Null(GameObject.Find("room2/lock1"));
+        Assert.Null(GameObject.Find("Canvas/libao"));
         Assert.Equal(1, PlayerPrefs.GetInt("lockall"));
 
         output = Play.Run(ToRooms + "\nclick room2", "OPPO");
-        Assert.Null(Play.Find("room4/lock3"));
+        Assert.Null(GameObject.Find("room4/lock3"));
         Assert.EndsWith("[anim] AnimationHolder TransitionShow\n", output);
     }
 

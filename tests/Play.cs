@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -41,6 +40,4 @@ static class Play
         }
         return output.ToString();
     }
-
-    public static GameObject Find(string path) => GameObject.Find(path);
 }

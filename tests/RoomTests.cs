@@ -9,25 +9,25 @@ public class RoomTests
     const string ToRoom = "wait 6\nclick Canvas/Play\nwait 0.1\nclick room1\nwait 2";
 
     static GameplaySceneController Game => Camera.main.GetComponent<GameplaySceneController>();
-    static Vector3 At(string path) => Play.Find(path).transform.position;
+    static Vector3 At(string path) => GameObject.Find(path).transform.position;
 
     [Fact]
     public void VideoUnlocksAnItemForGood()
     {
         var data = Play.NewData();
         Assert.EndsWith("[ad] rewarded video watched\n", Play.Run(ToRoom + "\nclick Interior/Sofa", data: data));
-        Assert.Null(Play.Find("Sofa/lock"));
-        Assert.Null(Play.Find("FloorItems/Sofa"));
+        Assert.Null(GameObject.Find("Sofa/lock"));
+        Assert.Null(GameObject.Find("FloorItems/Sofa"));
         Assert.Equal(1, PlayerPrefs.GetInt("lock1"));
         Play.Run(ToRoom + "\nclick Interior/Sofa", data: data);
-        Assert.Null(Play.Find("Sofa/lock"));
-        Assert.NotNull(Play.Find("FloorItems/Sofa"));
-        Assert.NotNull(Play.Find("Clock/lock"));
+        Assert.Null(GameObject.Find("Sofa/lock"));
+        Assert.NotNull(GameObject.Find("FloorItems/Sofa"));
+        Assert.NotNull(GameObject.Find("Clock/lock"));
 
         Constant.ShowVideo = false;
         try { Play.Run(ToRoom); }
         finally { Constant.ShowVideo = true; }
-        Assert.Null(Play.Find("Clock/lock"));
+        Assert.Null(GameObject.Find("Clock/lock"));
     }
 
     [Fact]
@@ -43,8 +43,8 @@ public class RoomTests
         Assert.Equal(new Vector3(-240, 140, 0), At("WallItems/Picture"));
         // A loaded lamp hangs from its centre, a third of its height under the ceiling point.
         Assert.Equal(At("ceilingPoint").y - 160 / 3f, Game.ceiling.transform.position.y, 1);
-        Assert.Equal("floor_tiles", Play.Find("Floor").GetComponent<Image>().sprite.name);
-        Assert.Equal("wall_striped", Play.Find("Walls").GetComponent<Image>().sprite.name);
+        Assert.Equal("floor_tiles", GameObject.Find("Floor").GetComponent<Image>().sprite.name);
+        Assert.Equal("wall_striped", GameObject.Find("Walls").GetComponent<Image>().sprite.name);
         Assert.Equal((1, 2), (Game.numberOfObjectsOnFloor, Game.numberOfObjectsOnWall));
     }
 
@@ -55,11 +55,11 @@ public class RoomTests
         Assert.Equal(150, At("FloorItems/Table").y, 0);
         Play.Do("wait 2\nclick Interior/Girl\nclick Interior/Lamp\nclick Interior/Lamp\nclick Decorations/Clock\nclick Walls/BlueWall\nclick Floors/WoodFloor");
         Assert.InRange(At("FloorItems/Table").y, -160, -100);
-        Assert.False(Play.Find("Interior/Girl").GetComponent<Button>().interactable);
+        Assert.False(GameObject.Find("Interior/Girl").GetComponent<Button>().interactable);
         Assert.Equal(1, Game.WallItems.transform.Cast<Transform>().Count(t => t.name == "Lamp"));
         Assert.Equal(At("ceilingPoint"), Game.ceiling.transform.position);
-        Assert.Equal("wall_blue", Play.Find("Walls").GetComponent<Image>().sprite.name);
-        Assert.Equal("floor_wood", Play.Find("Floor").GetComponent<Image>().sprite.name);
+        Assert.Equal("wall_blue", GameObject.Find("Walls").GetComponent<Image>().sprite.name);
+        Assert.Equal("floor_wood", GameObject.Find("Floor").GetComponent<Image>().sprite.name);
     }
 
     [Fact]
@@ -80,7 +80,7 @@ public class RoomTests
     public void CollidersTakeTheirShapeFromTheItemKind()
     {
         Play.Run(ToRoom + "\nclick Interior/Table\nclick Interior/Vase\nclick Interior/Wardrobe\nclick Interior/Girl\nclick Decorations/Picture");
-        BoxCollider2D Box(string path) => Play.Find(path).GetComponent<BoxCollider2D>();
+        BoxCollider2D Box(string path) => GameObject.Find(path).GetComponent<BoxCollider2D>();
         Assert.Equal((200 / 6f * 5, 65f, 10f), (Box("FloorItems/Table").size.x, Box("FloorItems/Table").size.y, Box("FloorItems/Table").offset.y));
         Assert.Equal((40 / 6f * 2, 54f), (Box("FloorItems/Vase").size.x, Box("FloorItems/Vase").size.y));
         Assert.Equal((100f, 176f), (Box("FloorItems/Wardrobe").size.x, Box("FloorItems/Wardrobe").size.y));
@@ -119,7 +119,7 @@ public class RoomTests
         Play.Run(ToRoom + "\nclick Interior/Table\nclick Interior/Table\nclick Interior/Lamp\nwait 2\ndrag FloorItems/Table 1200 40\ndrag WallItems/Lamp 1200 40");
         Assert.Single(Game.FloorItems.transform);
         Assert.Equal(1, Game.numberOfObjectsOnFloor);
-        Assert.Null(Play.Find("WallItems/Lamp"));
+        Assert.Null(GameObject.Find("WallItems/Lamp"));
         Assert.True(Game.ceiling == null);
     }
 
@@ -133,21 +133,21 @@ public class RoomTests
         Assert.Contains("[scene] TransitionScene\n[ad] interstitial 0\n[scene] ChooseRoom", output);
         Assert.StartsWith("Table INTERIOR FloorItems (UnityEngine.RectTransform) 0 -1", PlayerPrefs.GetString("room1"));
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "room1.png")));
-        Assert.Null(Play.Find("room1/placeholder"));
-        Assert.Equal(Screen.width, Play.Find("room1").GetComponent<Image>().sprite.rect.width);
+        Assert.Null(GameObject.Find("room1/placeholder"));
+        Assert.Equal(Screen.width, GameObject.Find("room1").GetComponent<Image>().sprite.rect.width);
     }
 
     [Fact]
     public void TabsSwitchPanelsAndCloseButtonsHideThem()
     {
         Play.Run(ToRoom + "\nclick InteriorTab\nclick FloorsTab");
-        Assert.True(Play.Find("Scrolls/Floors").GetComponent<Menu>().IsOpen);
-        Assert.False(Play.Find("Scrolls/Interior").GetComponent<Menu>().IsOpen);
+        Assert.True(GameObject.Find("Scrolls/Floors").GetComponent<Menu>().IsOpen);
+        Assert.False(GameObject.Find("Scrolls/Interior").GetComponent<Menu>().IsOpen);
 
         Play.Run("wait 6\nclick Tutorial/Close\nclick Canvas/Settings");
-        Assert.Null(Play.Find("Tutorial"));
-        Assert.NotNull(Play.Find("settings"));
+        Assert.Null(GameObject.Find("Tutorial"));
+        Assert.NotNull(GameObject.Find("settings"));
         Play.Do("click settings/Close");
-        Assert.Null(Play.Find("settings"));
+        Assert.Null(GameObject.Find("settings"));
     }
 }

@@ -19,7 +19,7 @@ public class StartTests
     {
         var output = Play.Run("wait 6\nclick Canvas/Music");
         Assert.EndsWith("[audio] stop MenuMusic\n", output);
-        Assert.True(Play.Find("Canvas/Music/MusicOnOff").GetComponent<Image>().enabled);
+        Assert.True(GameObject.Find("Canvas/Music/MusicOnOff").GetComponent<Image>().enabled);
         Assert.EndsWith("[audio] play MenuMusic\n", Play.Run("wait 6\nclick Canvas/Music\nclick Canvas/Music"));
 
         output = Play.Run("wait 6\nclick Canvas/Play");
@@ -33,14 +33,14 @@ public class StartTests
     public void RateButtonHidesWhenTappedAndStaysHiddenOnceRated()
     {
         Play.Run("wait 6\nclick Canvas/Rate");
-        Assert.Null(Play.Find("Canvas/Rate"));
+        Assert.Null(GameObject.Find("Canvas/Rate"));
         Play.Run("wait 6");
-        Assert.NotNull(Play.Find("Canvas/Rate"));
+        Assert.NotNull(GameObject.Find("Canvas/Rate"));
 
         var data = Play.NewData();
         Play.UseData(data);
         PlayerPrefs.SetInt("alreadyRated", 1);
         Play.Run("wait 6", data: data);
-        Assert.Null(Play.Find("Canvas/Rate"));
+        Assert.Null(GameObject.Find("Canvas/Rate"));
     }
 }

@@ -89,7 +89,6 @@ namespace UnityEngine
         internal GameObject Clone()
         {
             var g = (GameObject)Copy();
-            g.destroyed = false;
             g.components = components.Select(c => { var k = (Component)c.Copy(); k.gameObject = g; return k; }).ToList();
             g.transform = g.GetComponent<Transform>();
             g.transform.children = new List<Transform>();
