@@ -327,21 +327,23 @@ public class DragItem : MonoBehaviour , IDragHandler,IEndDragHandler,IBeginDragH
         float moveTime = 0;
         if (lowerThenleft)
         {
-            while (lowerThenLeftx || transform.position.x < availablePos.x)
+            while (lowerThenLeftx || transform.position.x < availablePos.x - 0.01f)
             {
 
                 moveTime = Time.deltaTime;
                 yield return new WaitForEndOfFrame();
+                lowerThenLeftx = false;
                 transform.position = Vector3.Lerp(transform.position, new Vector3(availablePos.x, transform.position.y, 0), moveTime * 5);
             }
             transform.position = new Vector3(availablePos.x, transform.position.y, 0);
         }
         else if (biggerThenright) {
-            while (biggerThanRightx|| transform.position.x > availablePos.x)
+            while (biggerThanRightx|| transform.position.x > availablePos.x + 0.01f)
             {
 
                 moveTime = Time.deltaTime;
                 yield return new WaitForEndOfFrame();
+                biggerThanRightx = false;
                 transform.position = Vector3.Lerp(transform.position, new Vector3(availablePos.x, transform.position.y, 0), moveTime * 5);
             }
             transform.position = new Vector3(availablePos.x, transform.position.y, 0);

@@ -98,7 +98,9 @@ public class RoomTests
 
         Play.Do("drag FloorItems/Table 1275 200\nwait 2\ndrag WallItems/Picture 5 500\nwait 2");
         Assert.InRange(At("FloorItems/Table").x, 0, 600 - 100);
-        Assert.Equal(-600 + 50 + 20, At("WallItems/Picture").x, 0);
+        Assert.Equal(-600 + 50 + 20, At("WallItems/Picture").x);
+        Play.Do("drag WallItems/Picture 1275 500\nwait 2");
+        Assert.Equal(600 - 50 - 20, At("WallItems/Picture").x);
 
         Play.Do("drag FloorItems/Table 640 200\nwait 2\nclick Interior/Vase\nwait 2\ndrag FloorItems/Vase 1000 216\nwait 1\ndrag FloorItems/Vase 640 270\nwait 2");
         Assert.InRange(At("FloorItems/Vase").y, -100, -90);
