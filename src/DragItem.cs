@@ -98,7 +98,7 @@ public class DragItem : MonoBehaviour , IDragHandler,IEndDragHandler,IBeginDragH
                 Debug.Log("LEFT CO");
             }
         }
-        if (outFloorRight||biggerThanRightx)
+        else if (outFloorRight||biggerThanRightx)
         {
             if (!courutineStarted)
             {
@@ -516,7 +516,7 @@ public class DragItem : MonoBehaviour , IDragHandler,IEndDragHandler,IBeginDragH
                 Debug.Log("LEFT CO");
             }
         }
-        if (outFloorRight || biggerThanRightx)
+        else if (outFloorRight || biggerThanRightx)
         {
             if (!courutineStarted)
             {
