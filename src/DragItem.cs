@@ -28,7 +28,7 @@ public class DragItem : MonoBehaviour , IDragHandler,IEndDragHandler,IBeginDragH
 
     Rect rect;
 
-    void start()
+    void Start()
     {
         parent = transform.parent;
         rect = parent.GetComponent<RectTransform>().rect;
