@@ -98,8 +98,8 @@ public class GameplaySceneController : MonoBehaviour
         Scrolls.gameObject.active = false;
         deleteBtn.gameObject.active = false;
 
-        ScreenCapture.CaptureScreenshot("Assets/RoomsImages/" + GlobalVariables.loadedRoom);
-        Debug.Log("Assets/RoomsImages/" + GlobalVariables.loadedRoom);
+        ScreenCapture.CaptureScreenshot(Application.persistentDataPath + "/" + GlobalVariables.loadedRoom + ".png");
+        Debug.Log(Application.persistentDataPath + "/" + GlobalVariables.loadedRoom);
     }
 
     public void TakeScreenShot()
@@ -116,14 +116,16 @@ public class GameplaySceneController : MonoBehaviour
         var lastFromCamera = Camera.main.targetTexture;
         Camera.main.targetTexture = t;
         Camera.main.Render();
+        Camera.main.targetTexture = lastFromCamera;
+        Destroy(t);
         Texture2D i = new Texture2D(Screen.width, Screen.height);
 
         i.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         File.WriteAllBytes(Application.persistentDataPath + "/" + GlobalVariables.loadedRoom + ".png", i.EncodeToPNG());
+        Destroy(i);
         yield return new WaitForSeconds(1);
         Debug.Log(Application.persistentDataPath + "/" + GlobalVariables.loadedRoom);
 
-        Camera.main.targetTexture = lastFromCamera;
         saveObjectsInRoom();
 
 
