@@ -138,7 +138,7 @@ public class DragItem : MonoBehaviour , IDragHandler,IEndDragHandler,IBeginDragH
     {
         if (dragStarted)
         {
-            Vector3 mousePosition = Camera.main.ScreenToWorldPoint((Vector3)eventData.position);
+            Vector3 mousePosition = Camera.main.ScreenToWorldPoint(eventData.position);
             biggerThenTopy = false;
             lowerThanDowny = false;
             lowerThenLeftx = false;
@@ -173,28 +173,28 @@ public class DragItem : MonoBehaviour , IDragHandler,IEndDragHandler,IBeginDragH
 
             if (biggerThenTopy && outFloorRight)
             {
-                transform.position = new Vector3(rightSide.position.x, topy.position.y, 0); ;
+                transform.position = new Vector3(rightSide.position.x, topy.position.y, 0);
             }
             else if (biggerThenTopy && outFloorLeft)
             {
-                transform.position = new Vector3(leftSide.position.x, topy.position.y, 0); ;
+                transform.position = new Vector3(leftSide.position.x, topy.position.y, 0);
             }
             else if (lowerThanDowny && outFloorRight)
             {
-                transform.position = new Vector3(rightSide.position.x, downy.position.y, 0); ;
+                transform.position = new Vector3(rightSide.position.x, downy.position.y, 0);
             }
             else if (lowerThanDowny && outFloorLeft)
             {
-                transform.position = new Vector3(leftSide.position.x, downy.position.y, 0); ;
+                transform.position = new Vector3(leftSide.position.x, downy.position.y, 0);
             }
             else if (biggerThenTopy)
             {
-                transform.position = new Vector3(mousePosition.x, topy.position.y, 0); ;
+                transform.position = new Vector3(mousePosition.x, topy.position.y, 0);
             }
 
             else if (lowerThanDowny)
             {
-                transform.position = new Vector3(mousePosition.x, downy.position.y, 0); ;
+                transform.position = new Vector3(mousePosition.x, downy.position.y, 0);
             }
             else if (outFloorLeft)
             {
