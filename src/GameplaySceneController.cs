@@ -197,7 +197,7 @@ public class GameplaySceneController : MonoBehaviour
         }
         PlayerPrefs.SetString(GlobalVariables.loadedRoom + "Floor", Floor.GetComponent<Image>().sprite.name);
 
-        PlayerPrefs.SetString(GlobalVariables.loadedRoom + "Wall", Walls.GetComponent<Image>().sprite.name); ;
+        PlayerPrefs.SetString(GlobalVariables.loadedRoom + "Wall", Walls.GetComponent<Image>().sprite.name);
 
         if (ceiling != null)
         {
@@ -449,7 +449,7 @@ public class GameplaySceneController : MonoBehaviour
             Debug.Log("A");
             if (floatingObjects[i] != null)
             {
-                DragItem floating = floatingObjects[i].gameObject.GetComponent<DragItem>();
+                DragItem floating = floatingObjects[i].GetComponent<DragItem>();
                 floating.dragFinished();
                 floating.endDragMethod();
             }
@@ -464,7 +464,6 @@ public class GameplaySceneController : MonoBehaviour
         {
             if (child.gameObject.GetComponent<DragItem>() != null)
             {
-                DragItem item = child.gameObject.GetComponent<DragItem>();
                 Debug.Log("MOVE  " + child.name);
                 child.gameObject.GetComponent<DragItem>().dragFinished();
                 child.gameObject.GetComponent<DragItem>().endDragMethod();

@@ -42,7 +42,6 @@ namespace UnityEngine
         bool _active = true;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
-        public GameObject gameObject => this;
 
         public GameObject(string name = "GameObject")
         {
